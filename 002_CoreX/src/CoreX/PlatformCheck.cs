@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace CoreX
+{
+	/// <summary>
+	/// This check always calls TriggerActivation, so linked actions get an explicit false as well
+	/// as true.
+	/// </summary>
+	public class PlatformCheck : CheckBase
+	{
+		public bool iOS = true;
+		public bool Android = true;
+		public bool WindowsPhone = true;
+		public bool Windows = true;
+		
+		public PlatformCheck()
+		{
+		}
+		
+		override protected void CheckCondition()
+		{
+			bool activateActions = false;
+			if(Android) { activateActions = true; }
+			TriggerActivation(activateActions);
+		}
+	}
+}
