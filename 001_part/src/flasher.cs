@@ -78,7 +78,7 @@ public class flasher : MonoBehaviour {
 	public virtual void Main () {
 	}
 
-	private GameObject gameOverText;
+	public GameObject gameOverText;
 	private bool gameOver;
 	private GameObject player;
 	private bool isMenu;

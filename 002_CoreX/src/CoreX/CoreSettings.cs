@@ -11,6 +11,11 @@ namespace CoreX
 		
 		public string appVersion;
 		public string appID;
+
+		public bool HasBuildFlag(string flag)
+		{
+			return currentBuildProfile.buildFlags.Contains(flag);
+		}
 	}
 
 }
