@@ -42,7 +42,8 @@ public class AdTests : Fresh
 	{
 		SfLibAdPlacementManager.addAdPlacement("rewardedvideo=a");
 		SfLibAdPlacementManager.addAdPlacement("moregames=b");
-		SfLibAdPlacementManager.addAdPlacement("interstitial=b");
+		SfLibAdPlacementManager.addAdIntegration("none", new SfLibAdIntegrationEmpty());
+		SfLibAdPlacementManager.addAdPlacement("interstitial=none;b");
 		Init();
 		GameObject cached = new GameObject("Cached");
 		Add<RewardedVideoCachedCheck>("Check").linkedActions = new[] { cached };

@@ -132,7 +132,9 @@ public class CheckTests : Fresh
 		clock.bindTimeString = text.gameObject;
 		clock.bindTimeInt = whole.gameObject;
 		clock.bindTimeFloat = exact.gameObject;
-		Frames(46);
+		Engine.Frame();
+		Assert.False(action.activeSelf);
+		Frames(45);
 		Assert.Equal("1:00", text.text);
 		Frames(10);
 		Assert.Equal("0:59", text.text);
