@@ -9,16 +9,23 @@ using Xunit;
 
 // Each test starts the program anew, as a new process would: the statics of the stand-ins and of
 // CoreX back to their initial values, and PlayerPrefs in a file of its own.
-public abstract class Fresh
+public abstract class Fresh : IDisposable
 {
+	string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+
 	static Type[] statics = { typeof(GameObject), typeof(Engine), typeof(Time), typeof(Application), typeof(AudioListener),
 		typeof(PlayerPrefs), typeof(Social), typeof(Prime31.PlayGameServices), typeof(Prime31.GPGManager),
 		typeof(CxApi), typeof(SfLibAdPlacementManager) };
 
 	protected Fresh()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
 		Restart();
+	}
+
+	public void Dispose()
+	{
+		File.Delete(prefs);
 	}
 
 	/// <summary>
