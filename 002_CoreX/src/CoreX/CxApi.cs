@@ -3,8 +3,8 @@ using UnityEngine;
 namespace CoreX
 {
 	/// <summary>
-	/// The framework's entry point. The game calls Init once at its start; Ads, Play and Analytics
-	/// answer before that too, but do nothing.
+	/// The framework's entry point. The game calls Init once at its start; before that, Ads and Play
+	/// answer too, with nothing cached, shown or signed in.
 	/// </summary>
 	public static class CxApi
 	{
