@@ -115,12 +115,11 @@ namespace UnityEngine
 			releasedKeys = pendingKeys;
 			pendingKeys = new HashSet<KeyCode>();
 
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+			List<MonoBehaviour> running = new List<MonoBehaviour>();
 			foreach (GameObject go in GameObject.scene.ToArray())
 				if (go.activeSelf)
 					foreach (Component c in go.components)
-						if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
-			List<MonoBehaviour> running = scripts.FindAll(s => s.enabled);
+						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) running.Add((MonoBehaviour)c);
 			foreach (MonoBehaviour s in running)
 				if (!s.started)
 				{
