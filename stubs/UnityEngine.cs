@@ -140,9 +140,13 @@ namespace UnityEngine
 	{
 		// -1 leaves the frame rate to the platform, 30 on a phone.
 		public static int targetFrameRate = -1;
+		// The device the game runs on: an Android phone unless a test names another.
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		public static void Quit() { Engine.HasQuit = true; }
 	}
+
+	public enum RuntimePlatform { Android, IPhonePlayer, WP8Player, WindowsPlayer }
 
 	public static class AudioListener
 	{

@@ -16,13 +16,20 @@ public class CheckTests : Fresh
 	}
 
 	[Fact]
-	public void PlatformCheckFollowsTheAndroidFlag()
+	public void PlatformCheckFollowsTheFlagOfTheRunningPlatform()
 	{
 		PlatformCheck check;
 		GameObject action = Linked(out check);
 		Engine.Frame();
 		Assert.True(action.activeSelf);
 		check.Android = false;
+		Engine.Frame();
+		Assert.False(action.activeSelf);
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Engine.Frame();
+		Assert.True(action.activeSelf);
+		check.iOS = false;
+		check.Android = true;
 		Engine.Frame();
 		Assert.False(action.activeSelf);
 	}

@@ -43,6 +43,7 @@ public class SfLibAdPlacementManager {
 							if(obj.getCurrentSyntaxString() == placementSyntaxArray[1]) {
 								return false;
 							}
+							obj.releaseIntegration();
 							_adPlacements.Remove(placementSyntaxArray[0]);
 						}
 						
@@ -134,7 +135,7 @@ public class SfLibAdPlacement {
 		i.onRequestPromo += onCatchRequestPromo;
 	}
 	
-	private void releaseIntegration() {
+	public void releaseIntegration() {
 		if(integration != null) {
 			integration.onCache -= onCatchCached;
 			integration.onShowDone -= onCatchShow;
@@ -178,9 +179,9 @@ public class SfLibAdPlacement {
 	}
 	
 	/// <summary>
-	/// Picks the first provider whose running share sum reaches a roll in 0..99. Example: shares 30
-	/// and 70 give rolls 0..30 to index 0 and 31..99 to index 1. If the shares add up to less than
-	/// the roll, index 0 is used.
+	/// Picks the first provider whose running share sum passes a roll in 0..99. Example: shares 30
+	/// and 70 give rolls 0..29 to index 0 and 30..99 to index 1. If the shares add up to no more
+	/// than the roll, index 0 is used.
 	/// </summary>
 	private int getFirstProviderBasedOnAllocation() {
 		int rnd = UnityEngine.Random.Range(0, 100);
@@ -188,7 +189,7 @@ public class SfLibAdPlacement {
 		for(int i = 0; i < _adProviders.Count; i++) {
 			currentSum += _adProviders[i]._alloc_percentage;
 			
-			if(rnd <= currentSum) {
+			if(rnd < currentSum) {
 				return i;
 			}
 		}

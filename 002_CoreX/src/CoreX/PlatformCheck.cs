@@ -20,7 +20,10 @@ namespace CoreX
 		override protected void CheckCondition()
 		{
 			bool activateActions = false;
-			if(Android) { activateActions = true; }
+			if(Android && Application.platform == RuntimePlatform.Android) { activateActions = true; }
+			if(iOS && Application.platform == RuntimePlatform.IPhonePlayer) { activateActions = true; }
+			if(WindowsPhone && Application.platform == RuntimePlatform.WP8Player) { activateActions = true; }
+			if(Windows && Application.platform == RuntimePlatform.WindowsPlayer) { activateActions = true; }
 			TriggerActivation(activateActions);
 		}
 	}
