@@ -1,17 +1,6 @@
 using UnityEngine;
 
 namespace CoreX {
-    public class AdCachedCheck : CheckBase
-    {
-        protected override void CheckCondition()
-        {
-            TriggerActivation( CxApi.Ads.HasAd());
-        }
-    }
-}
-
-
-namespace CoreX {
     public class BackButtonCheck : CheckBase
     {
         protected override void CheckCondition()
