@@ -20,44 +20,41 @@ public class flasher : MonoBehaviour {
 	public virtual void Update () {
 		if (!isMenu)
 		{
-			if (!(this.guiTexture.color.a <= 0) && gameOver == false)
+			if (this.guiTexture.color.a > 0 && !gameOver)
 			{
 				// Alpha drops by half a unit per second, so the starting 0.5 fades out in about
 				// one second.
-				float alpha = this.guiTexture.color.a - Time.deltaTime / 2;
 				Color color = this.guiTexture.color;
-				color.a = alpha;
+				color.a -= Time.deltaTime / 2;
 				this.guiTexture.color = color;
 			}
 			
 			// After game over the fade stops at 0.35, leaving the screen dimmed behind the
 			// message.
-			if (!(this.guiTexture.color.a <= 0.35f) && gameOver)
+			if (this.guiTexture.color.a > 0.35f && gameOver)
 			{
-				float alpha = this.guiTexture.color.a - Time.deltaTime / 2;
 				Color color = this.guiTexture.color;
-				color.a = alpha;
+				color.a -= Time.deltaTime / 2;
 				this.guiTexture.color = color;
 			}
 			
 			// Hiding at zero alpha and re-showing when alpha rises keeps enabled in step with
 			// visibility.
-			if (!(this.guiTexture.color.a > 0) && this.guiTexture.enabled && gameOver == false)
+			if (this.guiTexture.color.a <= 0 && this.guiTexture.enabled && !gameOver)
 			{
 				this.guiTexture.enabled = false;
 			}
 			
-			if (!(this.guiTexture.color.a <= 0) && !this.guiTexture.enabled && gameOver == false)
+			if (this.guiTexture.color.a > 0 && !this.guiTexture.enabled && !gameOver)
 			{
 				this.guiTexture.enabled = true;
 			}
 		}
 		
-		else if (!(this.guiTexture.color.a <= 0.25f))
+		else if (this.guiTexture.color.a > 0.25f)
 		{
-			float alpha = this.guiTexture.color.a - Time.deltaTime / 2;
 			Color color = this.guiTexture.color;
-			color.a = alpha;
+			color.a -= Time.deltaTime / 2;
 			this.guiTexture.color = color;
 		}
 	}

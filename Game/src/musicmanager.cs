@@ -10,7 +10,7 @@ public class musicmanager : MonoBehaviour {
 	public virtual void Start () {
 		int soundEnabled = PlayerPrefs.GetInt("SoundEnabled", 1);
 		// A missing preference counts as 1, so sound starts on; only a stored 0 mutes.
-		AudioListener.volume = (float) soundEnabled == 0 ? 0 : 1;
+		AudioListener.volume = soundEnabled == 0 ? 0 : 1;
         // Keeping this object across scene loads lets the music play on without restarting.
         UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
 	}
