@@ -5,14 +5,10 @@ public class EasyTrackEvent : MonoBehaviour {
 	
 	public EventAction actionAtStart;
 
-	/// <summary>
-	/// 1 and 2 are the positions of TrackEvent and TrackLevel in EventAction, so reordering the
-	/// enum breaks them.
-	/// </summary>
-	[HeavyDutyInspector.HideConditional("actionAtStart", 1)]
+	[HeavyDutyInspector.HideConditional("actionAtStart", (int)EventAction.TrackEvent)]
 	public string eventName;
 
-	[HeavyDutyInspector.HideConditional("actionAtStart", 2)]
+	[HeavyDutyInspector.HideConditional("actionAtStart", (int)EventAction.TrackLevel)]
 	public int level;
 
 	void Start ()

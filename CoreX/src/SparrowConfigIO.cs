@@ -16,12 +16,8 @@ public class SparrowConfigIO
 	/// </summary>
 	public static void Load()
 	{
-		XDocument doc = null;
-
 		TextAsset textAsset = Resources.Load(SCPaths.CONFIG_RESOURCE_NAME) as TextAsset;
-		string str = textAsset.ToString();
-		
-		doc = XDocument.Parse(str);
+		XDocument doc = XDocument.Parse(textAsset.ToString());
 
 		// GooglePlay is the default when STORE is absent or names no known store.
 		_store = AndroidStore.GooglePlay;
