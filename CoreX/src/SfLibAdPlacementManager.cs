@@ -18,9 +18,9 @@ public class SfLibAdPlacementManager {
 	
 	public static SfLibAdIntegration getAdIntegrationProvider(String provider) {
 		provider = provider.ToLower();
-		SfLibAdIntegration v;
-		_adIntegrations.TryGetValue(provider, out v);
-		return v;
+		SfLibAdIntegration integration;
+		_adIntegrations.TryGetValue(provider, out integration);
+		return integration;
 	}
 	
 	/// <summary>
@@ -63,9 +63,9 @@ public class SfLibAdPlacementManager {
 	
 	public static SfLibAdPlacement getAdPlacement(String placement) {
 		placement = placement.ToLower();
-		SfLibAdPlacement ado;
-		_adPlacements.TryGetValue(placement, out ado);
-		return ado;
+		SfLibAdPlacement adPlacement;
+		_adPlacements.TryGetValue(placement, out adPlacement);
+		return adPlacement;
 	}
 	
 	private static void OnRequestPromo() {
@@ -102,8 +102,8 @@ public class SfLibAdPlacement {
 	/// <summary>
 	/// Integration events carry a placement name, so events for other placements are ignored.
 	/// </summary>
-	public void onCatchCached(String epl) {
-		if(_placement.CompareTo(epl) == 0) {
+	public void onCatchCached(String placement) {
+		if(_placement.CompareTo(placement) == 0) {
 			isCached = true;
 		}
 	}
@@ -112,8 +112,8 @@ public class SfLibAdPlacement {
 	/// A finished show counts against the quotas and frees the integration, so the next reset
 	/// builds a fresh cycle.
 	/// </summary>
-	public void onCatchShow(String epl) {
-		if(_placement.CompareTo(epl) == 0) {
+	public void onCatchShow(String placement) {
+		if(_placement.CompareTo(placement) == 0) {
 			confirmShowCurrent();
 			releaseIntegration();
 		}
@@ -203,8 +203,8 @@ public class SfLibAdPlacement {
 	private void createCycleListStartingAt(int startHere) {
 		for(int i = startHere; i < _adProviders.Count; i++) {
 			if(checkQuotaProviderAllowed(_adProviders[i])) {
-				SfLibAdIntegration iii = SfLibAdPlacementManager.getAdIntegrationProvider(_adProviders[i].getProviderName());
-				if(iii != null) {
+				SfLibAdIntegration integrationProvider = SfLibAdPlacementManager.getAdIntegrationProvider(_adProviders[i].getProviderName());
+				if(integrationProvider != null) {
 					_adCycle.Add(_adProviders[i]);
 				} else {
 					Debug.LogWarning("Expected ad provider ("+_adProviders[i].getProviderName()+") has no integration provider (for target platform)");
@@ -218,8 +218,8 @@ public class SfLibAdPlacement {
 		for(int i = 0; i < startHere; i++) {
 			if(i < _adProviders.Count) {
 				if(checkQuotaProviderAllowed(_adProviders[i])) {
-					SfLibAdIntegration iii = SfLibAdPlacementManager.getAdIntegrationProvider(_adProviders[i].getProviderName());
-					if(iii != null) {
+					SfLibAdIntegration integrationProvider = SfLibAdPlacementManager.getAdIntegrationProvider(_adProviders[i].getProviderName());
+					if(integrationProvider != null) {
 						_adCycle.Add(_adProviders[i]);
 					} else {
 						Debug.LogWarning("Expected ad provider ("+_adProviders[i].getProviderName()+") has no integration provider (for target platform)");
@@ -244,8 +244,8 @@ public class SfLibAdPlacement {
 		
 		// Time is whole seconds of realtimeSinceStartup, so an impression in the first second
 		// stores 0 and is then treated as never shown.
-		long d = (long)Time.realtimeSinceStartup - _last_impression_time;
-		if(_last_impression_time != 0 && d < _min_time_interval) {
+		long elapsed = (long)Time.realtimeSinceStartup - _last_impression_time;
+		if(_last_impression_time != 0 && elapsed < _min_time_interval) {
 			return false;
 		}
 		
@@ -253,8 +253,8 @@ public class SfLibAdPlacement {
 			return false;
 		}
 		
-		d = (long)Time.realtimeSinceStartup - pd._last_impression_time;
-		if(pd._last_impression_time != 0 && d < pd._min_time_interval) {
+		elapsed = (long)Time.realtimeSinceStartup - pd._last_impression_time;
+		if(pd._last_impression_time != 0 && elapsed < pd._min_time_interval) {
 			return false;
 		}
 		
@@ -271,11 +271,11 @@ public class SfLibAdPlacement {
 	}
 	
 	private void confirmShowCurrent() {
-		SfLibAdPlacementProviderData current = getCurrentProviderData();
-		if(current != null) {
+		SfLibAdPlacementProviderData providerData = getCurrentProviderData();
+		if(providerData != null) {
 			_impressions++;
 			_last_impression_time = (long)Time.realtimeSinceStartup;
-			current.confirmShow();
+			providerData.confirmShow();
 		}
 	}
 	
@@ -286,11 +286,11 @@ public class SfLibAdPlacement {
 	public SfLibAdIntegration getCurrentIntegrationProvider() {
 		if(getCurrentProviderData() != null) {
 			releaseIntegration();
-			SfLibAdIntegration iii = SfLibAdPlacementManager.getAdIntegrationProvider(getCurrentProviderData().getProviderName());
-			if(iii != null) {
-				hookIntegration(iii, getCurrentProviderData().getProviderName());
+			SfLibAdIntegration integrationProvider = SfLibAdPlacementManager.getAdIntegrationProvider(getCurrentProviderData().getProviderName());
+			if(integrationProvider != null) {
+				hookIntegration(integrationProvider, getCurrentProviderData().getProviderName());
 			}
-			return iii;
+			return integrationProvider;
 		}
 		return null;
 	}
@@ -308,30 +308,30 @@ public class SfLibAdPlacement {
 	/// </summary>
 	private void initFromSyntaxHelper(String syntax) {
 		String[] synStr;
-		String _glb = null;
-		String _ad = null;
+		String globalSettings = null;
+		String providers = null;
 		if(syntax.Contains("|")) {
 			synStr = syntax.Split(new char[]{'|'});
 			if(synStr.Length > 1) {
-				_glb = synStr[1];
+				globalSettings = synStr[1];
 			}
 			if(synStr.Length > 0) {
-				_ad = synStr[0];
+				providers = synStr[0];
 			}
 		} else {
-			_ad = syntax;
+			providers = syntax;
 		}
 		
-		initGlobalSettingsHelper(_glb);
+		initGlobalSettingsHelper(globalSettings);
 		
-		if(_ad != null && _ad.Length > 0) {
-			if(_ad.Contains(";")) {
-				synStr = _ad.Split(new char[]{';'});
+		if(providers != null && providers.Length > 0) {
+			if(providers.Contains(";")) {
+				synStr = providers.Split(new char[]{';'});
 				for(int i = 0; i < synStr.Length; i++) {
 					initProviderFromSyntaxHelper(synStr[i]);
 				}
 			} else {
-				initProviderFromSyntaxHelper(_ad);
+				initProviderFromSyntaxHelper(providers);
 			}
 		}
 	}
@@ -342,18 +342,14 @@ public class SfLibAdPlacement {
 	private void parseGlobalHelper(String glb) {
 		if(glb != null && glb.Length > 0) {
 			if(glb.Contains("*")) {
-				String v1 = glb;
-				v1 = v1.Replace("*", string.Empty);
-				int v2;
-				if(Int32.TryParse(v1, out v2)) {
-					_min_time_interval = v2;
+				int value;
+				if(Int32.TryParse(glb.Replace("*", string.Empty), out value)) {
+					_min_time_interval = value;
 				}
 			} else if(glb.Contains("#")) {
-				String v1 = glb;
-				v1 = v1.Replace("#", string.Empty);
-				int v2;
-				if(Int32.TryParse(v1, out v2)) {
-					_max_impressions = v2;
+				int value;
+				if(Int32.TryParse(glb.Replace("#", string.Empty), out value)) {
+					_max_impressions = value;
 				}
 			}
 		}
@@ -380,48 +376,41 @@ public class SfLibAdPlacement {
 	/// Entries with no name are dropped.
 	/// </summary>
 	private void initProviderFromSyntaxHelper(String syntax) {
-		int _max_impressions = -1;
-		int _min_interval = 0;
-		int _alloc = 100;
-		String _provider = String.Empty;
+		int maxImpressions = -1;
+		int minInterval = 0;
+		int alloc = 100;
+		String provider = String.Empty;
 		
 		if(syntax.Contains(",")) {
 			String[] localSettingsArray = syntax.Split(new char[]{','});
 			for(int i = 0; i < localSettingsArray.Length; i++) {		
 				if(localSettingsArray[i] != null && localSettingsArray[i].Length > 0) {
 					if(localSettingsArray[i].Contains("*")) {
-						String v1 = localSettingsArray[i];
-						v1 = v1.Replace("*", string.Empty);
-						int v2;
-						if(Int32.TryParse(v1, out v2)) {
-							_min_interval = v2;
+						int value;
+						if(Int32.TryParse(localSettingsArray[i].Replace("*", string.Empty), out value)) {
+							minInterval = value;
 						}
 					} else if(localSettingsArray[i].Contains("#")) {
-						String v1 = localSettingsArray[i];
-						v1 = v1.Replace("#", string.Empty);
-						int v2;
-						if(Int32.TryParse(v1, out v2)) {
-							_max_impressions = v2;
+						int value;
+						if(Int32.TryParse(localSettingsArray[i].Replace("#", string.Empty), out value)) {
+							maxImpressions = value;
 						}
 					} else if(localSettingsArray[i].Contains("%")) {
-						String v1 = localSettingsArray[i];
-						v1 = v1.Replace("%", string.Empty);
-						int v2;
-						if(Int32.TryParse(v1, out v2)) {
-							_alloc = v2;
+						int value;
+						if(Int32.TryParse(localSettingsArray[i].Replace("%", string.Empty), out value)) {
+							alloc = value;
 						}
 					} else { 
-						_provider = localSettingsArray[i];
+						provider = localSettingsArray[i];
 					}
 				}
 			}
 		} else {
-			_provider = syntax;
+			provider = syntax;
 		}
 		
-		if(_provider != null && _provider.Length > 0) {
-			SfLibAdPlacementProviderData obj = new SfLibAdPlacementProviderData(_provider, _max_impressions,_min_interval, _alloc);
-			_adProviders.Add(obj);
+		if(provider != null && provider.Length > 0) {
+			_adProviders.Add(new SfLibAdPlacementProviderData(provider, maxImpressions, minInterval, alloc));
 		}
 	}
 }
