@@ -51,9 +51,9 @@ public class SfLibLevelUserState {
 	public void Unlock(bool unlockLevel) {
 		if(HasValidLevel()) {
 			// The unlock event fires only on a real change from locked to unlocked.
-			bool orig = IsLocked() && unlockLevel;
+			bool becomesUnlocked = IsLocked() && unlockLevel;
 			SfLibUserData.SetInt("sf.score.locked." + groupId + "." + levelNr, unlockLevel ? 1 : 0);
-			if(orig) {
+			if(becomesUnlocked) {
 				Sparrow sparrow = Sparrow.GetInstance();
 				if(sparrow != null) {
 					sparrow.FireLevelUnlock(this);

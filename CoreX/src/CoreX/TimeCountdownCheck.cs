@@ -58,9 +58,7 @@ namespace CoreX
 					_timeCount = timeCountdown;
 				}
 				
-				float diff = Time.time - _timeLastCheck;
-				
-				_timeCount -= diff;
+				_timeCount -= Time.time - _timeLastCheck;
 				
 				_timeLastCheck = Time.time;
 			}
